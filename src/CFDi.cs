@@ -403,8 +403,7 @@ namespace LansaNix.Framework.CFDi.Engine
         }
 
         /// <summary>
-        /// Same as GenerarVersionImpresa but with Action VersionImpresaAcuse. Note that the header
-        /// UserName is filled from the invoice id, not from user.
+        /// Same as GenerarVersionImpresa but with Action VersionImpresaAcuse.
         /// </summary>
         [ComVisible(true)]
         public byte[] GenerarVersionImpresaAcuse(string user, string passwordEncoded, string rfcemisor, string comprobanteId, string folioFactura, out string errorReturn)
@@ -417,7 +416,7 @@ namespace LansaNix.Framework.CFDi.Engine
                     Action = Operacion.VersionImpresaAcuse,
                     DateOperation = DateTime.Now,
                     PasswordEncoded = passwordEncoded,
-                    UserName = Convert.ToString(new Guid(comprobanteId)),
+                    UserName = user,
                     Version = 1
                 },
                 RequestData = new CFDiExtraRequest

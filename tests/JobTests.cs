@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using LansaNix.Framework.CFDi.Business.Entity.Contract;
+using LansaNix.Framework.CFDi.Engine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Un trabajo por prueba, contra el stand-in del servicio
+    /// </summary>
+    [Collection("Servicio")]
+    public class JobTests
+    {
+        private const string U = Servicio.Usuario;
+        private static readonly string P = Servicio.PasswordEncoded;
+        private const string Rfc = "AAA010101AAA";
+        private readonly CFDi cfdi = new CFDi();
+        private readonly string id = Guid.NewGuid().ToString();
+        private readonly byte[] pfx = { 1, 2, 3 };
+        private readonly byte[] cer = { 4, 5, 6 };
+
+        [Fact]
+        public void ActivarLicencia_LlegaAlServidorDeLicenciasQueRechaza()
+        {
+            OperationResult resultado;
+            Assert.False(new ActivationService().ActivarLicencia("SERIAL-1", U, P, Rfc, "01", "Matriz", "America/Mexico_City", out resultado));
+            Assert.Equal("SE-003", ((ErrorResponse)resultado).ErrorID);
+        }
+
+        [Fact]
+        public void ConsultarFolios()
+        {
+            OperationResult resultado;
+            Assert.True(new ActivationService().ConsultarFolios(U, P, Rfc, out resultado));
+            Assert.IsType<ActivationResponse>(resultado);
+        }
+
+        [Fact]
+        public void GenerarPrefactura_CuatroVersiones()
+        {
+            // La versión 1 es obsoleta como error: solo se alcanza en tiempo de ejecución, como COM
+            object[] args = { new CFDiRequest(), U, P, null };
+            Assert.True((bool)typeof(CFDi).GetMethod("GenerarPrefactura").Invoke(cfdi, args));
+            Assert.IsType<CFDiResponse>(args[3]);
+            OperationResult resultado;
+#pragma warning disable 618
+            Assert.True(cfdi.GenerarPrefacturaV2(new CFDiRequestV2(), U, P, out resultado));
+#pragma warning restore 618
+            Assert.IsType<CFDiResponse>(resultado);
+            Assert.True(cfdi.GenerarPrefacturaV3(new CFDiRequestV3(), U, P, out resultado));
+            Assert.IsType<CFDiResponse>(resultado);
+            Assert.True(cfdi.GenerarPrefacturaV4(new CFDiRequestV4(), U, P, out resultado));
+            Assert.IsType<CFDiResponse>(resultado);
+        }
+
+        [Fact]
+        public void GenerarFactura()
+        {
+            OperationResult resultado;
+            Assert.True(cfdi.GenerarFactura(new CFDiTimbradoRequest(), U, P, out resultado));
+            Assert.IsType<CFDiTimbradoResponse>(resultado);
+        }
+
+        [Fact]
+        public void CancelarFactura_CuatroVersiones()
+        {
+            string texto;
+            Assert.True(cfdi.CancelarFactura(U, P, Rfc, id, "A-7", out texto));
+            Assert.Equal("Cancelado: RFC " + Rfc + ", folio A-7, comprobante " + id, texto);
+            Assert.IsType<CFDiCancelacionResponse>(cfdi.CancelarFactura(U, P, Rfc, id, "A-7", "clave", pfx));
+            Assert.IsType<CFDiCancelacionResponse>(cfdi.CancelarFactura(U, P, Rfc, id, "A-7", "clave", pfx, cer));
+            Assert.IsType<CFDiCancelacionResponse>(cfdi.CancelarFactura(U, P, Rfc, id, "A-7", "clave", pfx, cer, "02", "Con errores", null));
+        }
+
+        [Fact]
+        public void GenerarVersionImpresa()
+        {
+            string error;
+            byte[] archivo = cfdi.GenerarVersionImpresa(U, P, Rfc, id, "A-8", out error);
+            Assert.Equal(string.Empty, error);
+            Assert.Equal("VersionImpresa Factura\nRFC: " + Rfc + "\nFolio: A-8\nComprobante: " + id + "\n", Encoding.UTF8.GetString(archivo));
+        }
+
+        [Fact]
+        public void GenerarVersionImpresaAcuse()
+        {
+            string error;
+            byte[] archivo = cfdi.GenerarVersionImpresaAcuse(U, P, Rfc, id, "A-9", out error);
+            Assert.Equal(string.Empty, error);
+            Assert.StartsWith("VersionImpresaAcuse Factura\nRFC: " + Rfc + "\nFolio: A-9", Encoding.UTF8.GetString(archivo));
+        }
+
+        [Fact]
+        public void ReenviarFactura()
+        {
+            Assert.True(cfdi.ReenviarFactura(U, P, Rfc, id, "A-10", "cliente@correo.mx"));
+        }
+
+        [Fact]
+        public void ConsultarEstatusComprobante()
+        {
+            Assert.IsType<CFDiCancelacionResponse>(cfdi.ConsultarEstatusComprobante(U, P, Rfc, id, cer, pfx, "clave"));
+        }
+
+        [Fact]
+        public void ConsultarPeticionesPendientes()
+        {
+            Assert.IsType<CFDiCancelacionResponse>(cfdi.ConsultarPeticionesPendientes(U, P, Rfc));
+        }
+
+        [Fact]
+        public void ResponderSolicitudCancelacion()
+        {
+            List<Guid> uuids = new List<Guid> { Guid.NewGuid(), Guid.NewGuid() };
+            Assert.IsType<CFDiCancelacionResponse>(cfdi.ResponderSolicitudCancelacion(U, P, Rfc, uuids, new List<string> { "Aceptacion", "Rechazo" }, cer, pfx, "clave"));
+        }
+
+        [Fact]
+        public void ConsultaReactivacionUUID_DosVersiones()
+        {
+            Assert.IsType<CFDiCancelacionResponse>(cfdi.ConsultaReactivacionUUID(U, P, Rfc, id, null, null, null));
+            Assert.IsType<CFDiCancelacionResponse>(cfdi.ConsultaRequestUUIDReactivarTicketGlobal(U, P, Rfc, id, null, null, null));
+        }
+    }
+}

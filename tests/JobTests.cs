@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Un trabajo por prueba, contra el stand-in del servicio
+    /// Un trabajo por prueba, y luego sus caminos de error, contra el stand-in del servicio
     /// </summary>
     [Collection("Servicio")]
     public class JobTests
@@ -122,6 +122,32 @@ namespace Tests
         {
             Assert.IsType<CFDiCancelacionResponse>(cfdi.ConsultaReactivacionUUID(U, P, Rfc, id, null, null, null));
             Assert.IsType<CFDiCancelacionResponse>(cfdi.ConsultaRequestUUIDReactivarTicketGlobal(U, P, Rfc, id, null, null, null));
+        }
+
+        [Fact]
+        public void PasswordIncorrecto_CadaFormaDeReportarlo()
+        {
+            string malo = Convert.ToBase64String(new byte[] { 1, 2 });
+            const string esperado = "SE-001 Usuario o contraseña incorrectos";
+            OperationResult resultado;
+            Assert.False(new ActivationService().ConsultarFolios(U, malo, Rfc, out resultado));
+            Assert.Equal("SE-001", ((ErrorResponse)resultado).ErrorID);
+            Assert.False(cfdi.GenerarPrefacturaV3(new CFDiRequestV3(), U, malo, out resultado));
+            Assert.Equal("SE-001", ((ErrorResponse)resultado).ErrorID);
+            string texto;
+            Assert.False(cfdi.CancelarFactura(U, malo, Rfc, id, "A-1", out texto));
+            Assert.Equal(esperado, texto);
+            Assert.Null(cfdi.GenerarVersionImpresa(U, malo, Rfc, id, "A-1", out texto));
+            Assert.Equal(esperado, texto);
+            Assert.False(cfdi.ReenviarFactura(U, malo, Rfc, id, "A-1", "cliente@correo.mx"));
+        }
+
+        [Fact]
+        public void DatosIncompletos_SeRechazan()
+        {
+            Assert.False(cfdi.ReenviarFactura(U, P, Rfc, id, "A-1", string.Empty));
+            Assert.IsType<ErrorResponse>(cfdi.CancelarFactura(U, P, Rfc, id, "A-1", "clave", pfx, cer, null, null, null));
+            Assert.IsType<ErrorResponse>(cfdi.ResponderSolicitudCancelacion(U, P, Rfc, new List<Guid> { Guid.NewGuid(), Guid.NewGuid() }, new List<string> { "Aceptacion" }, null, null, null));
         }
     }
 }

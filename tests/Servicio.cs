@@ -1,6 +1,7 @@
 using System;
 using System.ServiceModel;
 using System.Text;
+using LansaNix.Framework.CFDi.Business.Entity.Contract.Services;
 using ServiciosElectronicos;
 using Xunit;
 
@@ -15,7 +16,8 @@ namespace Tests
     {
         public const string Usuario = "usuario";
         public static readonly string PasswordEncoded = Convert.ToBase64String(Encoding.UTF8.GetBytes("secreto"));
-        private readonly ServiceHost host = ServicioElectronicos.Hospedar("http://127.0.0.1:8734/ServiciosElectronicos", Usuario, "secreto");
+        private readonly ServiceHost host = ServicioElectronicos.Hospedar(
+            new ChannelFactory<IServicioElectronicos>("PSServiceUrl").Endpoint.Address.Uri.ToString(), Usuario, "secreto");
 
         public void Dispose()
         {

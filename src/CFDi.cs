@@ -216,19 +216,15 @@ namespace LansaNix.Framework.CFDi.Engine
             string seal = string.Empty;
             try
             {
-                // The signer is shared across calls, so only the first call's certificate, key and
-                // password build it. Later calls with other credentials still sign with that first
-                // instance unless it throws.
-                if (PKISigner.InstanceSigner == null)
-                    PKISigner.GenerateInstance(certificateB64, privateKeyB64, passwordPrivateKeyB64, true);
+                // Each call builds its own signer from this call's certificate, key and password.
+                PKISigner signer = new PKISigner(certificateB64, privateKeyB64, passwordPrivateKeyB64, true);
 
-                seal = PKISigner.InstanceSigner.GenerateSeal(cadenaOriginal);
+                seal = signer.GenerateSeal(cadenaOriginal);
             }
             catch
             {
-                // If the shared signer can't be built or fails to sign, a one-off signer is built
-                // from this call's credentials. An exception here is not caught and reaches the
-                // COM caller.
+                // If the signer can't be built or fails to sign, it is built once more from this
+                // call's credentials. An exception here is not caught and reaches the COM caller.
                 PKISigner signer = new PKISigner(certificateB64, privateKeyB64, passwordPrivateKeyB64, true);
                 seal = signer.GenerateSeal(cadenaOriginal);
             }

@@ -17,11 +17,16 @@ namespace Tests
         private const string Cadena = "||4.0|A|1|prueba||";
         // openssl dgst -sha256 -sign de la cadena con la misma llave
         private const string Sello = "FeIQTkPBLIVItMzKg9LH2yeiwgtY6bipBuC6zNO3U3wW/s609xXkbJmNKNYBlw11lPxxYkfYxvqS1DqoFuvMV8DSJRHXHBJSoykn9CQjF6PVsj1i0mhs/Q2Fugbln67DF63IYVzDyGVfgmrIbpWFPnn0WqMNiXLvvmRsuPuQT3c=";
+        // Otra llave RSA de 512 bits, con la misma contraseña, y su sello de la cadena con openssl
+        private const string Llave2 = "MIIBrDBOBgkqhkiG9w0BBQ0wQTApBgkqhkiG9w0BBQwwHAQI01IqkbVvUxsCAggAMAwGCCqGSIb3DQIJBQAwFAYIKoZIhvcNAwcECC+CklXN+CFDBIIBWEQBf2rSI1ZFId/oaOVMxQHkNaNORQuGWpnEaeOSVpJ8nH2dbruAMrRAXszSLlD3/7lED8E36EwnnqH56eCUOvbbGqiDSeieXp/jIjd/f/WJAPpofv0kXeNs9UlkH0balQIjanEZ3F6SETqPdbF3WwiP2C+5L0yoskHeCSJ/GJxiSABTDqmjY+C3xo+iz319+cDPfm+q8n4OuDZHi5xpklqIirfl66iz/iYyNgsQzHjvhFTwb4lBiuCUME2OLKrIBxp0Ch9WttY2ygVKc5sRjVxKs+4RKHX7cXVQFQLE5Vp1wNbQh4BGlUxylyW8hjaxHeLmr0N0TUgSglyAC90xURKA//PAuEsDy224+k+LSgnk7XMocy3I0GdOGoni3e9zfAeMva8+Ty+0DXkuuc1clig7/FxegJi0wc4V238yWxOzJRLeLAzpFhC2bH9UHZdkNfJoOqcNbrkE";
+        private const string Sello2 = "EnrCRmh6/sqn8IW/kJxjUgNv/7hjhzE01HJR9H9iCDJuaZCngCy7Q0HFt5Z35krYukYWIMnJ6cGC1U7GVgWwJw==";
 
         [Fact]
         public void GenerarSello_FirmaComoOpenssl()
         {
             Assert.Equal(Sello, new CFDi().GenerarSello(Cadena, Certificado, Llave, Password));
+            // Una segunda llave firma con la suya, no con la de la primera llamada
+            Assert.Equal(Sello2, new CFDi().GenerarSello(Cadena, Certificado, Llave2, Password));
         }
 
         [Fact]

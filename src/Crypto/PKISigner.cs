@@ -14,19 +14,6 @@ namespace PS_Factura_Common.Crypto
         private readonly string algorithm;
 
         /// <summary>
-        /// Instancia compartida, creada con GenerateInstance
-        /// </summary>
-        public static PKISigner InstanceSigner { get; private set; }
-
-        /// <summary>
-        /// Crea la instancia compartida
-        /// </summary>
-        public static void GenerateInstance(string certificateB64, string privateKeyB64, string passwordPrivateKeyB64, bool sha256)
-        {
-            InstanceSigner = new PKISigner(certificateB64, privateKeyB64, passwordPrivateKeyB64, sha256);
-        }
-
-        /// <summary>
         /// Constructor con el certificado (.cer DER), la llave privada (.key PKCS#8 cifrada, DER) y
         /// su contraseña, los tres en base64. El sello solo usa la llave.
         /// </summary>

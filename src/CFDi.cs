@@ -29,7 +29,7 @@ namespace LansaNix.Framework.CFDi.Engine
             // Version must match the request type: here 1 goes with CFDiRequest, and V2, V3 and V4
             // send 2, 3 and 4 with their own request classes.
             ServiciosElectronicClient client = new ServiciosElectronicClient();
-            OperationRequest request2 = new OperationRequest
+            OperationRequest operationRequest = new OperationRequest
             {
                 DataOperation = new OperationHeader
                 {
@@ -43,7 +43,7 @@ namespace LansaNix.Framework.CFDi.Engine
             };
             try
             {
-                OperationResponse response = client.Channel.InvokeProcess(request2);
+                OperationResponse response = client.Channel.InvokeProcess(operationRequest);
                 // An ErrorResponse from the service is handed back as it is, with false, so the
                 // caller gets the service's own error code and text.
                 if (response.Result is ErrorResponse)
@@ -77,7 +77,7 @@ namespace LansaNix.Framework.CFDi.Engine
         public bool GenerarPrefacturaV2(CFDiRequestV2 request, string user, string passwordEncoded, out OperationResult resultado)
         {
             ServiciosElectronicClient client = new ServiciosElectronicClient();
-            OperationRequest request2 = new OperationRequest
+            OperationRequest operationRequest = new OperationRequest
             {
                 DataOperation = new OperationHeader
                 {
@@ -91,7 +91,7 @@ namespace LansaNix.Framework.CFDi.Engine
             };
             try
             {
-                OperationResponse response = client.Channel.InvokeProcess(request2);
+                OperationResponse response = client.Channel.InvokeProcess(operationRequest);
                 if (response.Result is ErrorResponse)
                 {
                     resultado = response.Result;
@@ -123,7 +123,7 @@ namespace LansaNix.Framework.CFDi.Engine
         public bool GenerarPrefacturaV3(CFDiRequestV3 request, string user, string passwordEncoded, out OperationResult resultado)
         {
             ServiciosElectronicClient client = new ServiciosElectronicClient();
-            OperationRequest request2 = new OperationRequest
+            OperationRequest operationRequest = new OperationRequest
             {
                 DataOperation = new OperationHeader
                 {
@@ -137,7 +137,7 @@ namespace LansaNix.Framework.CFDi.Engine
             };
             try
             {
-                OperationResponse response = client.Channel.InvokeProcess(request2);
+                OperationResponse response = client.Channel.InvokeProcess(operationRequest);
                 if (response.Result is ErrorResponse)
                 {
                     resultado = response.Result;
@@ -168,7 +168,7 @@ namespace LansaNix.Framework.CFDi.Engine
         public bool GenerarPrefacturaV4(CFDiRequestV4 request, string user, string passwordEncoded, out OperationResult resultado)
         {
             ServiciosElectronicClient client = new ServiciosElectronicClient();
-            OperationRequest request2 = new OperationRequest
+            OperationRequest operationRequest = new OperationRequest
             {
                 DataOperation = new OperationHeader
                 {
@@ -182,7 +182,7 @@ namespace LansaNix.Framework.CFDi.Engine
             };
             try
             {
-                OperationResponse response = client.Channel.InvokeProcess(request2);
+                OperationResponse response = client.Channel.InvokeProcess(operationRequest);
                 if (response.Result is ErrorResponse)
                 {
                     resultado = response.Result;
@@ -239,7 +239,7 @@ namespace LansaNix.Framework.CFDi.Engine
         public bool GenerarFactura(CFDiTimbradoRequest request, string user, string passwordEncoded, out OperationResult resultado)
         {
             ServiciosElectronicClient client = new ServiciosElectronicClient();
-            OperationRequest request2 = new OperationRequest
+            OperationRequest operationRequest = new OperationRequest
             {
                 DataOperation = new OperationHeader
                 {
@@ -253,7 +253,7 @@ namespace LansaNix.Framework.CFDi.Engine
             };
             try
             {
-                OperationResponse response = client.Channel.InvokeProcess(request2);
+                OperationResponse response = client.Channel.InvokeProcess(operationRequest);
                 if (response.Result is ErrorResponse)
                 {
                     resultado = response.Result;
@@ -316,11 +316,11 @@ namespace LansaNix.Framework.CFDi.Engine
                 }
                 else if (response.Result is CFDiExtraResponse)
                 {
-                    CFDiExtraResponse res2 = (CFDiExtraResponse)response.Result;
+                    CFDiExtraResponse resultData = (CFDiExtraResponse)response.Result;
                     // On a CFDiExtraResponse the Data text is returned even when the cancellation
                     // succeeded, and the bool comes from EstatusOperacion.
-                    error = res2.Data;
-                    return res2.EstatusOperacion;
+                    error = resultData.Data;
+                    return resultData.EstatusOperacion;
                 }
                 // If Result is null, GetType throws here, and the catch returns that exception's
                 // message instead of this text.

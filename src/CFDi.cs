@@ -535,13 +535,11 @@ namespace LansaNix.Framework.CFDi.Engine
                 OperationResponse response = client.Channel.InvokeProcess(request);
                 if (response.Result is ErrorResponse)
                 {
-                    ErrorResponse res = (ErrorResponse)response.Result;
-                    return res;
+                    return response.Result;
                 }
                 else if (response.Result is CFDiCancelacionResponse)
                 {
-                    CFDiCancelacionResponse res2 = (CFDiCancelacionResponse)response.Result;
-                    return res2;
+                    return response.Result;
                 }
                 // An unknown result type is reported as ErrorID 9999, without the CFDi- prefix
                 // used by the generation methods.
@@ -589,13 +587,11 @@ namespace LansaNix.Framework.CFDi.Engine
                 OperationResponse response = client.Channel.InvokeProcess(request);
                 if (response.Result is ErrorResponse)
                 {
-                    ErrorResponse res = (ErrorResponse)response.Result;
-                    return res;
+                    return response.Result;
                 }
                 else if (response.Result is CFDiCancelacionResponse)
                 {
-                    CFDiCancelacionResponse res2 = (CFDiCancelacionResponse)response.Result;
-                    return res2;
+                    return response.Result;
                 }
                 return new ErrorResponse
                 {
@@ -644,13 +640,11 @@ namespace LansaNix.Framework.CFDi.Engine
                 OperationResponse response = client.Channel.InvokeProcess(request);
                 if (response.Result is ErrorResponse)
                 {
-                    ErrorResponse res = (ErrorResponse)response.Result;
-                    return res;
+                    return response.Result;
                 }
                 else if (response.Result is CFDiCancelacionResponse)
                 {
-                    CFDiCancelacionResponse res2 = (CFDiCancelacionResponse)response.Result;
-                    return res2;
+                    return response.Result;
                 }
                 return new ErrorResponse
                 {
@@ -697,13 +691,11 @@ namespace LansaNix.Framework.CFDi.Engine
                 OperationResponse response = client.Channel.InvokeProcess(request);
                 if (response.Result is ErrorResponse)
                 {
-                    ErrorResponse res = (ErrorResponse)response.Result;
-                    return res;
+                    return response.Result;
                 }
                 else if (response.Result is CFDiCancelacionResponse)
                 {
-                    CFDiCancelacionResponse res2 = (CFDiCancelacionResponse)response.Result;
-                    return res2;
+                    return response.Result;
                 }
                 return new ErrorResponse
                 {
@@ -784,13 +776,11 @@ namespace LansaNix.Framework.CFDi.Engine
                 OperationResponse response = client.Channel.InvokeProcess(request);
                 if (response.Result is ErrorResponse)
                 {
-                    ErrorResponse res = (ErrorResponse)response.Result;
-                    return res;
+                    return response.Result;
                 }
                 else if (response.Result is CFDiCancelacionResponse)
                 {
-                    CFDiCancelacionResponse res2 = (CFDiCancelacionResponse)response.Result;
-                    return res2;
+                    return response.Result;
                 }
                 return new ErrorResponse
                 {
@@ -837,13 +827,11 @@ namespace LansaNix.Framework.CFDi.Engine
                 OperationResponse response = client.Channel.InvokeProcess(request);
                 if (response.Result is ErrorResponse)
                 {
-                    ErrorResponse res = (ErrorResponse)response.Result;
-                    return res;
+                    return response.Result;
                 }
                 else if (response.Result is CFDiCancelacionResponse)
                 {
-                    CFDiCancelacionResponse res2 = (CFDiCancelacionResponse)response.Result;
-                    return res2;
+                    return response.Result;
                 }
                 return new ErrorResponse
                 {

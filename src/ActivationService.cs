@@ -1,6 +1,5 @@
 namespace LansaNix.Framework.CFDi.Engine
 {
-    using PS_Factura_Common.Crypto;
     using LansaNix.Framework.CFDi.Business.Entity.Contract;
     using LansaNix.Framework.CFDi.Engine.Client;
     using System;
@@ -19,7 +18,6 @@ namespace LansaNix.Framework.CFDi.Engine
             ServiciosElectronicClient client = new ServiciosElectronicClient();
             LicenciaGenerator generator = new LicenciaGenerator();
             OperationRequest request = new OperationRequest();
-            Utils utils = new Utils();
             request.DataOperation = new OperationHeader();
             request.DataOperation.Action = Operacion.ActivarLicencia;
             request.DataOperation.DateOperation = DateTime.Now;
@@ -59,8 +57,6 @@ namespace LansaNix.Framework.CFDi.Engine
         public bool ConsultarFolios(string userName, string passwordEncodedInB64, string RFC, out OperationResult resultado)
         {
             ServiciosElectronicClient client = new ServiciosElectronicClient();
-            LicenciaGenerator generator = new LicenciaGenerator();
-            Utils utils = new Utils();
             OperationRequest request = new OperationRequest();
             request.DataOperation = new OperationHeader();
             request.DataOperation.Action = Operacion.ConsultarFolios;

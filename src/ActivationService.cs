@@ -48,9 +48,9 @@ namespace LansaNix.Framework.CFDi.Engine
 
         public int GetInterfaceSafetyOptions(ref Guid riid, out int pdwSupportedOptions, out int pdwEnabledOptions)
         {
-            pdwSupportedOptions = 3;
-            pdwEnabledOptions = 3;
-            return 0;
+            pdwSupportedOptions = INTERFACESAFE_FOR_UNTRUSTED_CALLER | INTERFACESAFE_FOR_UNTRUSTED_DATA;
+            pdwEnabledOptions = INTERFACESAFE_FOR_UNTRUSTED_CALLER | INTERFACESAFE_FOR_UNTRUSTED_DATA;
+            return S_OK;
         }
 
         [ComVisible(true)]
@@ -88,7 +88,7 @@ namespace LansaNix.Framework.CFDi.Engine
 
         public int SetInterfaceSafetyOptions(ref Guid riid, int dwOptionSetMask, int dwEnabledOptions)
         {
-            return 0;
+            return S_OK;
         }
     }
 }

@@ -40,7 +40,7 @@ namespace LansaNix.Framework.CFDi.Engine
             PS_Factura_Common.Crypto.Utils utils = new PS_Factura_Common.Crypto.Utils();
             // The same hardware and serialKey must always give the same bytes. Only the random
             // fallbacks break that.
-            string result = LansaNix.Framework.CFDi.Common.Utils.Utils.ByteArrayToString(utils.Encrypt(System.Text.Encoding.UTF8.GetBytes(licenseProcessorID), serialKey));
+            string result = LansaNix.Framework.CFDi.Common.Utils.Utils.ByteArrayToString(utils.Encrypt(Encoding.UTF8.GetBytes(licenseProcessorID), serialKey));
 
             //Retornar la licencia encriptada
             return result;

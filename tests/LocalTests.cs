@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Trabajos locales: el sello y la licencia del equipo
+    /// Lo que se hace en el equipo, sin el servicio: el sello y la licencia
     /// </summary>
     public class LocalTests
     {

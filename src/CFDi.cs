@@ -213,22 +213,10 @@ namespace LansaNix.Framework.CFDi.Engine
         [ComVisible(true)]
         public string GenerarSello(string cadenaOriginal, string certificateB64, string privateKeyB64, string passwordPrivateKeyB64)
         {
-            string seal = string.Empty;
-            try
-            {
-                // Each call builds its own signer from this call's certificate, key and password.
-                PKISigner signer = new PKISigner(certificateB64, privateKeyB64, passwordPrivateKeyB64, true);
-
-                seal = signer.GenerateSeal(cadenaOriginal);
-            }
-            catch
-            {
-                // If the signer can't be built or fails to sign, it is built once more from this
-                // call's credentials. An exception here is not caught and reaches the COM caller.
-                PKISigner signer = new PKISigner(certificateB64, privateKeyB64, passwordPrivateKeyB64, true);
-                seal = signer.GenerateSeal(cadenaOriginal);
-            }
-            return seal;
+            // Each call builds its own signer from this call's certificate, key and password. An
+            // exception from building it or from signing is not caught and reaches the COM caller.
+            PKISigner signer = new PKISigner(certificateB64, privateKeyB64, passwordPrivateKeyB64, true);
+            return signer.GenerateSeal(cadenaOriginal);
         }
 
         /// <summary>
